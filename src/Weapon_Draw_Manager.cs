@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no behavior.
+/// </summary>
+public class Weapon_Draw_Manager : MonoBehaviour
+{
+
+
+	// Use this for initialization
+	void Start ()
+	{}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+}
