@@ -292,11 +292,13 @@ public class Lobby_Script : MonoBehaviour {
 	void toachieve ()
 	{
 		EffectManager.instance.AudioPlay (0);
+		Social.ShowAchievementsUI ();
 	}
 	
 	void toleader ()
 	{
 		EffectManager.instance.AudioPlay (0);
+		Social.ShowLeaderboardUI ();
 	}
 
 	/// <summary>
@@ -381,14 +383,17 @@ public class Lobby_Script : MonoBehaviour {
 		Lobby_State = 7;
 	}
 
+	// The cloud-save service answers with saveend, loadend or loadend_error.
 	void tosave()
 	{
-
+		EffectManager.instance.AudioPlay (0);
+		CloudSave.Save (gameObject.name, Singleton<DataManager>.Instance.GetJson ());
 	}
 
 	void toload()
 	{
-
+		EffectManager.instance.AudioPlay (0);
+		CloudSave.Load (gameObject.name);
 	}
 
 	void saveend()
