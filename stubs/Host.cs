@@ -87,6 +87,7 @@ public static class Host
 	public static void Command (string line)
 	{
 		string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		GameObject target = words.Length >= 2 ? GameObject.Find (words [0]) : null;
 		try {
 			if (words.Length == 0)
 				return;
@@ -96,8 +97,8 @@ public static class Host
 				Input.keyDown = Enum.Parse<KeyCode> (words [1]);
 			else if (words [0] == "load" && words.Length == 2)
 				Application.LoadLevel (words [1]);
-			else if (words.Length >= 2 && GameObject.Find (words [0]) != null)
-				Send (GameObject.Find (words [0]), words [1], line);
+			else if (target != null)
+				Send (target, words [1], line);
 			else
 				Console.WriteLine ("no such command or object: " + line);
 		} catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException || e is OverflowException) {
