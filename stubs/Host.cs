@@ -115,9 +115,11 @@ public static class Host
 		bool found = false;
 		foreach (Component component in go.components.ToArray ()) {
 			foreach (MethodInfo method in component.GetType ().GetMethods (GameObject.Methods)) {
+				if (method.Name != methodName)
+					continue;
 				ParameterInfo[] parameters = method.GetParameters ();
 				string[] words = line.Split (' ', parameters.Length + 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
-				if (method.Name != methodName || words.Length != parameters.Length + 2)
+				if (words.Length != parameters.Length + 2)
 					continue;
 				found = true;
 				object[] args = new object[parameters.Length];
