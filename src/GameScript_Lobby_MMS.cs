@@ -472,12 +472,12 @@ public partial class GameScript_Lobby_MMS : MonoBehaviour
 		//2개 이상 가지고있는 배열넘버 리턴
 		int get_index = 0;
 		// Keeps only the first match, so the lowest slot number wins.
-		bool endXFor2 = false;
+		bool found = false;
 
 		int search_index = Search_Index_Normal ();
 		for (int j = 0; j < 50; j++) {
-			if (Index_MM_Normal [j] == search_index && endXFor2 == false) {
-				endXFor2 = true;
+			if (Index_MM_Normal [j] == search_index && found == false) {
+				found = true;
 				get_index = j;
 			}
 		}
@@ -489,13 +489,13 @@ public partial class GameScript_Lobby_MMS : MonoBehaviour
 	{
 		//2개 이상 가진 첫 번째 몬스터 인덱스
 		int index_ = 0;
-		bool endGfor1 = false;
+		bool found = false;
 		// Checks monster indices 1 to 9 in order and keeps the first one held at least twice. It
 		// returns 0 if there is none.
 		for (int i = 1; i < 10; i++) {
 			if (Get_Have_Normal_MM_Numb (i) >= 2) {
-				if (endGfor1 == false) {
-					endGfor1 = true;
+				if (found == false) {
+					found = true;
 					index_ = i;
 				}
 			}
