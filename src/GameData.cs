@@ -27,7 +27,7 @@ public class GameData
 	public int LV = 1;
 	public int EXP;
 	public double[] Elemental_Stone = new double[6];
-	public double[] Cristacl = new double[6];
+	public double[] Cristal = new double[6];
 	public int[] RARE_EGG = new int[6];
 	public int[] GIFT = new int[6];
 }

@@ -15,7 +15,7 @@ public partial class GameScript_Lobby_MMS : MonoBehaviour
 	public int LV;
 	public int EXP;
 	public double[] Elemental_Stone;
-	public double[] Cristacl;
+	public double[] Cristal;
 	public int[] RARE_EGG;
 	public int[] GIFT;
 
@@ -50,7 +50,7 @@ public partial class GameScript_Lobby_MMS : MonoBehaviour
 		LV = data.LV;
 		EXP = data.EXP;
 		Elemental_Stone = (double[])data.Elemental_Stone.Clone ();
-		Cristacl = (double[])data.Cristacl.Clone ();
+		Cristal = (double[])data.Cristal.Clone ();
 		RARE_EGG = (int[])data.RARE_EGG.Clone ();
 		GIFT = (int[])data.GIFT.Clone ();
 
@@ -70,7 +70,7 @@ public partial class GameScript_Lobby_MMS : MonoBehaviour
 		data.LV = LV;
 		data.EXP = EXP;
 		data.Elemental_Stone = (double[])Elemental_Stone.Clone ();
-		data.Cristacl = (double[])Cristacl.Clone ();
+		data.Cristal = (double[])Cristal.Clone ();
 		data.RARE_EGG = (int[])RARE_EGG.Clone ();
 		data.GIFT = (int[])GIFT.Clone ();
 
