@@ -245,10 +245,8 @@ public partial class GameScript_Lobby_MMS : MonoBehaviour
 	{
 		// The flag lives in PlayerPrefs, so it survives a scene change. It is cleared after the
 		// text shows, which makes the notice appear only once.
-		int checktag = PlayerPrefs.GetInt ("change_mon");
-		if (checktag == 1) {
-			string str = DataTableManager.Instance.GetLanguageData (570);
-			UIEF_W_Script.instance.TextUP (str, Color.green);
+		if (PlayerPrefs.GetInt ("change_mon") == 1) {
+			UIEF_W_Script.instance.TextUP (DataTableManager.Instance.GetLanguageData (570), Color.green);
 			PlayerPrefs.SetInt ("change_mon", 0);
 		}
 	}

@@ -13,15 +13,15 @@ public class Label_Tittle : MonoBehaviour
 
 		if(PlayerPrefs.GetInt("Language") == 1)
 		{
-			Label_This_Version.text = string.Empty + DataTableManager.Instance.GetLanguageData(587);
+			Label_This_Version.text = DataTableManager.Instance.GetLanguageData(587);
 		}
 		else if( (PlayerPrefs.GetInt("Language") == 2) )
 		{
-			Label_This_Version.text = string.Empty + DataTableManager.Instance.GetLanguageData(587);
+			Label_This_Version.text = DataTableManager.Instance.GetLanguageData(587);
 		}
 		else if( (PlayerPrefs.GetInt("Language") == 3) )
 		{
-			Label_This_Version.text = string.Empty + DataTableManager.Instance.GetLanguageData(587);
+			Label_This_Version.text = DataTableManager.Instance.GetLanguageData(587);
 		}
 	}
 }
