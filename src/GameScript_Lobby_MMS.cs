@@ -191,7 +191,7 @@ public partial class GameScript_Lobby_MMS : MonoBehaviour
 		Elemental_Stone [5] += 1000;
 
 		// Adds one of each merge monster from index 12 to 99.
-		for (int i = 12; i < 100; i++) {
+		for (int i = 12; i < DataBaseScript.instance.MAX_MERGEMON_INDEX+1; i++) {
 			Singleton<DataManager>.Instance.gameData.MergeMon_Have [i] += 1;
 		}
 
