@@ -11,8 +11,8 @@ public partial class GameScript_Lobby_MMS : MonoBehaviour
 		// Four-to-one fusion. The four slots were filled earlier, and Can_Mix_Skin_4x guards
 		// against running with an incomplete set.
 		if (Can_Mix_Skin_4x) {
-			// The fused result starts one star above the star tier currently shown in the skin UI.
-			// Get_Skin_Mix_Success may raise it further.
+			// The fused result starts at the star of the skins put in, the tab's star (tabs count
+			// from 0). Get_Skin_Mix_Success may raise it further.
 			int next_star = State_UI_SKIN_2_star + 1;
 
 			// Each chosen skin loses one copy. If two slots name the same skin, that skin loses
